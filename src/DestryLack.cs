@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DestryLack : MonoBehaviour {
+
+	void Start () {
+        Destroy(gameObject, 1);
+    }
+	
+
+}

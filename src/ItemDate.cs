@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class ItemDate
+{
+    public static int[] GoldType = new int[] { 100, 200, 500, 700, 0 };
+}

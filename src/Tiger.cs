@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class Tiger : Enemy_Base
+{
+    void Start()
+    {
+        ad = GameObject.Find("tigerAtk").GetComponent<AudioSource>();
+        hp = 200;
+        atkValue = 40;
+        walkSpeed = 6;
+        e = 1;
+        atkDistance = 6;
+        atkSphereRadius = 10;
+        anm = GetComponent<Animator>();
+        playerDistance = Random.Range(150, 180);
+        eatbg = GameObject.Find("eatbg").GetComponent<UnityEngine.UI.Image>();
+        hitTextPos = transform.GetChild(0).transform;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        dieExp = 60 + Random.Range(0, 10);
+        info = anm.GetCurrentAnimatorStateInfo(0);
+        DieAction();
+        AtkAction();
+        DetectPlayer();
+        CanDestroy();
+        DetectTask3();
+    }
+    public override void AtkAction()
+    {
+        base.AtkAction();
+    }
+    public override void DieAction()
+    {
+        base.DieAction();
+    }
+    public override void DetectPlayer()
+    {
+        base.DetectPlayer();
+    }
+    public override void BeHit(float damage)
+    {
+        base.BeHit(damage);
+    }
+    public override void CanDestroy()
+    {
+        base.CanDestroy();
+    }
+    void DetectTask3()
+    {
+        if (isdie && canTaskFinishedaddEXP)
+        {
+            canTaskFinishedaddEXP = false;
+            Task3[] task3s = FindObjectsOfType<Task3>();
+            foreach (var task3 in task3s)
+            {
+                task3.killNumber++;
+            }
+        }
+    }
+}
