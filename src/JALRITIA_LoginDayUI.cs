@@ -232,7 +232,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         }
         else if (signNum == 7)
         {
-            PlayerPrefs.SetString("hasBuySkin7", "true");
+            PlayerPrefs.SetString("hasBuySkin3", "true");
         }
     }
     void SignIsMax()

@@ -58,7 +58,7 @@ public class PlayerState : MonoBehaviour
     public bool canAtk = true;
     private bool canShowDieAd = true;
 
-    private void Start()
+    protected void Start()
     {
         //获取属性条
 

@@ -24,7 +24,7 @@ public class SpawnPlayer : MonoBehaviour
         {
             PlayerPrefs.SetString("hasEquipDefault", "true");
         }
-        if (PlayerPrefs.GetString("hasEquipDefault") == "true")
+        if (PlayerPrefs.GetString("hasEquipDefault") == "true" || PlayerPrefs.GetString("hasEquipSkin3") == "true")
         {
             Instantiate(rex, randPos[_num].position, Quaternion.identity, randPos[_num]);
         }

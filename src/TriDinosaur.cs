@@ -5,6 +5,7 @@ public class TriDinosaur : PlayerState
     // Start is called before the first frame update
     void Start()
     {
+        base.Start();
         pc = GameObject.Find("Stick").GetComponent<PlayerController>();
         anm = GetComponent<Animator>();
         isDie = false;
