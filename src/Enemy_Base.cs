@@ -212,10 +212,10 @@ public class Enemy_Base : MonoBehaviour {
 
     public virtual void DoEscape()
     {
-        Vector3 dir = (transform.localPosition - GameObject.FindGameObjectWithTag("Player").transform.localPosition).normalized;
+        Vector3 dir = (transform.position - GameObject.FindGameObjectWithTag("Player").transform.position).normalized;
         if (canEscape && transform.tag != "Tiger")
         {
-            transform.LookAt(-dir);
+            transform.LookAt(transform.position + dir);
             transform.Translate(Vector3.forward * Time.deltaTime * escapeSpeed);
             anm.SetBool("run", true);
         }else
