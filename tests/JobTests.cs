@@ -423,6 +423,11 @@ public class JobTests
             Assert.Equal(count, animals.Length);
             Assert.All(animals, a => Assert.True(Vector3.Distance(a.transform.position, player) < 720));
         }
+        var gone = GameObject.FindGameObjectsWithTag("Sheep")[0];
+        gone.transform.position = new Vector3(0, -50, 0);
+        Do("wait 0.1");
+        Assert.False(gone);
+        Assert.Equal(5, GameObject.FindGameObjectsWithTag("Sheep").Length);
     }
 
     [Fact]
