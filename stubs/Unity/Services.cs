@@ -62,7 +62,8 @@ namespace UnityEngine
             {
                 if (data != null) return data;
                 file ??= Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.json";
-                data = File.Exists(file) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file)) : null;
+                var strings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
+                data = File.Exists(file) ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file), strings) : null;
                 return data ??= new Dictionary<string, object>();
             }
         }
