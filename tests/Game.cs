@@ -51,13 +51,7 @@ static class Game
     public static Vector3 Local(string name) => GameObject.Find(name).transform.localPosition;
     public static int Gold => PlayerPrefs.GetInt("Golds");
 
-    // Active, and not scaled to 0 on it or its parents.
-    public static bool Shown(string name)
-    {
-        var g = GameObject.Find(name);
-        for (var t = g?.transform; t != null; t = t.parent) if (t.localScale == Vector3.zero) return false;
-        return g != null;
-    }
+    public static bool Shown(string name) => GameObject.Find(name) is GameObject g && Commands.Visible(g);
 
     public static PlayerState Player => GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerState>();
 

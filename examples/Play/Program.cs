@@ -69,7 +69,7 @@ public static class Commands
     }
 
     // Active, and no localScale of 0 on it or its parents.
-    static bool Visible(GameObject g)
+    public static bool Visible(GameObject g)
     {
         for (var t = g.transform; t != null; t = t.parent) if (t.localScale == Vector3.zero) return false;
         return g.activeInHierarchy;
