@@ -98,11 +98,9 @@ namespace UnityEngine
             foreach (var b in list) if (Live(b) && b.started) Send(b, "LateUpdate");
             Triggers();
             tweens.RemoveAll(tween => !tween());
-            foreach (var d in destroys.Where(d => d.at <= time).ToArray())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.obj);
-            }
+            var due = destroys.Where(d => d.at <= time).ToArray();
+            destroys.RemoveAll(d => d.at <= time);
+            foreach (var d in due) DestroyNow(d.obj);
             foreach (var op in loads.ToArray())
             {
                 if (op.progress < 0.9f) op.progress = Math.Min(9, (int)Math.Round(op.progress * 10) + 1) / 10f;
@@ -270,13 +268,13 @@ namespace UnityEngine
                 foreach (var child in g.transform.children.ToArray()) DestroyNow(child.gameObject);
                 g.transform.SetParent(null, false);
                 foreach (var c in g.components) c.destroyed = true;
-                objects.Remove(g);
+                objects.RemoveAll(x => ReferenceEquals(x, g));
                 behaviours.RemoveAll(b => ReferenceEquals(b.owner, g));
             }
             else if (o is Component c)
             {
                 c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
-                if (c is MonoBehaviour b) behaviours.Remove(b);
+                behaviours.RemoveAll(b => ReferenceEquals(b, c));
             }
         }
     }
