@@ -103,7 +103,7 @@ namespace UnityEngine
             foreach (var d in due) DestroyNow(d.obj);
             foreach (var op in loads.ToArray())
             {
-                if (op.progress < 0.9f) op.progress = Math.Min(9, (int)Math.Round(op.progress * 10) + 1) / 10f;
+                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.1f);
                 else if (op.allowSceneActivation)
                 {
                     loads.Remove(op);
