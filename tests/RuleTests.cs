@@ -283,6 +283,19 @@ public class GameRules
     }
 
     [Fact]
+    public void AKilledAnimalStaysDeadAndHitsNoMore()
+    {
+        Play();
+        var sheep = Beside<Sheep>("Sheep");
+        for (int i = 0; i < 4; i++) Do("press atkBT", "wait 1.2");
+        Assert.True(sheep.isdie);
+        float hp = Player.curHp;
+        Do("wait 3");
+        Assert.Equal(hp, Player.curHp);
+        Assert.True(sheep.anm.GetCurrentAnimatorStateInfo(0).IsName("die"));
+    }
+
+    [Fact]
     public void CureWaitsItsCooldown()
     {
         Play("{\"PlayerLevel\":20,\"PlayerHugLv\":10}");

@@ -57,7 +57,8 @@ namespace UnityEngine
             triggerTime = Engine.time;
         }
 
-        internal string State => trigger != null && Engine.time - triggerTime < 1 ? trigger : bools.LastOrDefault() ?? "idle";
+        // A trigger's state lasts 1 s; "die" is where the animator ends and lasts for good.
+        internal string State => trigger != null && (trigger == "die" || Engine.time - triggerTime < 1) ? trigger : bools.LastOrDefault() ?? "idle";
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = State };
     }
