@@ -84,14 +84,17 @@ public static class Commands
             var text = g.GetComponent<Text>();
             var image = g.GetComponent<Image>();
             if (text) Console.WriteLine("ui " + g.name + " \"" + text.text + "\"");
-            if (image) Console.WriteLine(Invariant($"ui {g.name} fill={image.fillAmount:F2}"));
+            var at = image ? image.rectTransform.anchoredPosition : default;
+            if (image) Console.WriteLine(Invariant($"ui {g.name} fill={image.fillAmount:F2} at {(int)Math.Round(at.x)} {(int)Math.Round(at.y)}") + (image.sprite ? " sprite " + image.sprite.name : ""));
             if (!text && !image && g.GetComponent<Button>()) Console.WriteLine("ui " + g.name);
         }
         foreach (var g in all.Where(g => g.activeInHierarchy && (g.tag != "Untagged" || g.GetComponent<Animator>())))
         {
             var p = g.transform.position;
             var animator = g.GetComponent<Animator>();
-            Console.WriteLine(Invariant($"world {g.name} {g.tag} {p.x:F1} {p.y:F1} {p.z:F1} {(animator ? animator.State : "-")}"));
+            var skin = g.transform.GetComponentInChildren<SkinnedMeshRenderer>();
+            var c = skin ? skin.materials[0].color : default;
+            Console.WriteLine(Invariant($"world {g.name} {g.tag} {p.x:F1} {p.y:F1} {p.z:F1} {(animator ? animator.State : "-")}") + (skin ? Invariant($" colour {c.r:F2} {c.g:F2} {c.b:F2}") : ""));
         }
     }
 }
