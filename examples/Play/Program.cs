@@ -84,8 +84,11 @@ public static class Commands
             var text = g.GetComponent<Text>();
             var image = g.GetComponent<Image>();
             if (text) Console.WriteLine("ui " + g.name + " \"" + text.text + "\"");
-            var at = image ? image.rectTransform.anchoredPosition : default;
-            if (image) Console.WriteLine(Invariant($"ui {g.name} fill={image.fillAmount:F2} at {(int)Math.Round(at.x)} {(int)Math.Round(at.y)}") + (image.sprite ? " sprite " + image.sprite.name : ""));
+            if (image)
+            {
+                var at = image.rectTransform.anchoredPosition;
+                Console.WriteLine(Invariant($"ui {g.name} fill={image.fillAmount:F2} at {(int)Math.Round(at.x)} {(int)Math.Round(at.y)}") + (image.sprite ? " sprite " + image.sprite.name : ""));
+            }
             if (!text && !image && g.GetComponent<Button>()) Console.WriteLine("ui " + g.name);
         }
         foreach (var g in all.Where(g => g.activeInHierarchy && (g.tag != "Untagged" || g.GetComponent<Animator>())))

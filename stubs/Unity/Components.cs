@@ -38,7 +38,8 @@ namespace UnityEngine
             (layerMask & 1) == 0 ? new Collider[0] : Engine.Overlap(position, radius);
     }
 
-    // The current state is the latest trigger for 1 s, else the latest bool set true that is still true, else "idle".
+    // The current state is "die" for good once it is triggered, else the latest trigger for 1 s, else the latest bool set
+    // true that is still true, else "idle".
     public class Animator : Behaviour
     {
         [System.NonSerialized] readonly List<string> bools = new List<string>();
@@ -57,7 +58,6 @@ namespace UnityEngine
             triggerTime = Engine.time;
         }
 
-        // A trigger's state lasts 1 s; "die" is where the animator ends and lasts for good.
         internal string State => trigger != null && (trigger == "die" || Engine.time - triggerTime < 1) ? trigger : bools.LastOrDefault() ?? "idle";
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = State };
