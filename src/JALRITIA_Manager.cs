@@ -62,6 +62,10 @@ public class JALRITIA_Manager : MonoBehaviour
             Debug.LogWarning(TAG + "预制体无基本脚本");
             return;
         }
+        if (MainCanvas == null)
+        {
+            GetMainCanvas();
+        }
         JALRITIA_PopUI pop = Instantiate(pfPop, MainCanvas.transform).GetComponent<JALRITIA_PopUI>();
         pop.SetText(str);
     }
@@ -76,6 +80,10 @@ public class JALRITIA_Manager : MonoBehaviour
         {
             Debug.LogWarning(TAG + "公告预制体无基本公告脚本");
             return;
+        }
+        if (MainCanvas == null)
+        {
+            GetMainCanvas();
         }
         JALRITIA_NoticeUI noticeUi = Instantiate(pfNotice, MainCanvas.transform).GetComponent <JALRITIA_NoticeUI>();
         noticeUi.SetCallBack(back);

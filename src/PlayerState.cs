@@ -76,14 +76,6 @@ public class PlayerState : MonoBehaviour
         maxThp = 100 + PlayerPrefs.GetInt("PlayerThirstyLv") * 10;
         playerLv = PlayerPrefs.GetInt("PlayerLevel");
         exp = PlayerPrefs.GetInt("PlayerExp");
-        if (isDie)
-        {
-            if (LorbetraPay.Instance.isShowAD != "0" && canShowDieAd)
-            {
-                LorbetraPay.Instance.u3dToJava_msg("100");
-                canShowDieAd = false;
-            }
-        }
         curHp = maxHp;
         curHug = maxHug;
         curEp = maxEp;
@@ -265,6 +257,14 @@ public class PlayerState : MonoBehaviour
             anm.SetBool("run", false);
             anm.SetTrigger("die");
         }
+        if (isDie)
+        {
+            if (LorbetraPay.Instance.isShowAD != "0" && canShowDieAd)
+            {
+                LorbetraPay.Instance.u3dToJava_msg("100");
+                canShowDieAd = false;
+            }
+        }
     }
     public virtual void PlayerAction()
     {
@@ -280,7 +280,7 @@ public class PlayerState : MonoBehaviour
                 anm.SetTrigger("hawl");
             }
         }
-        if (ETCInput.GetButtonDown("atkBT") && !info.IsName("atk")&& !isSleep)
+        if (ETCInput.GetButtonDown("atkBT") && !info.IsName("atk")&& !isSleep && !isDie)
         {
             if(!ad.isPlaying)
             {

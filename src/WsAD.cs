@@ -27,10 +27,6 @@ public class WsAD : MonoBehaviour
         {
             transform.Translate(Vector3.right * Time.deltaTime * 444);
         }
-        if (Input.GetKey(KeyCode.D))
-        {
-            transform.Translate(Vector3.right * Time.deltaTime * 444);
-        }
     }
     private void OnBecameVisible()
     {

@@ -250,6 +250,9 @@ public class JobTests
         Do("wait 0.1", "click NoticeReceiveButton", "wait 0.1");
         Assert.Equal(1, received);
         Assert.Null(GameObject.Find("Notice(Clone)"));
+        Do("click StartButton", "wait 0.1");
+        JALRITIA_Manager.Instance.ShowPop("again");
+        Assert.Equal("Canvas", GameObject.Find("PopUI(Clone)").transform.parent.name);
     }
 
     [Fact]
@@ -314,7 +317,7 @@ public class JobTests
     [Fact]
     public void Job21_Survive()
     {
-        Play("{\"Golds\":10,\"PlayerLevel\":4}");
+        Play("{\"Golds\":10,\"PlayerLevel\":4}", "SHOW_AD=1");
         Do("wait 68");
         Assert.True(Shown("hugNotice"));
         Assert.False(Shown("thirstyNotice"));
@@ -326,6 +329,7 @@ public class JobTests
         Assert.Equal("7", Text("playerDieGolds"));
         Assert.Equal(17, Gold);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerLevel"));
+        Assert.Single(Out.ToString().Split('\n'), line => line.EndsWith("u3dToJava_msg == 100"));
     }
 
     [Fact]
@@ -478,5 +482,7 @@ public class JobTests
         Assert.Equal(444, box.position.z, 1f);
         Do("holdkey A 1");
         Assert.Equal(-444, box.position.x, 1f);
+        Do("holdkey D 1");
+        Assert.Equal(0, box.position.x, 1f);
     }
 }
