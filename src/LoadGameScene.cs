@@ -30,6 +30,8 @@ public class LoadGameScene : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+        if (asOp == null)
+            return;
         targetValue = asOp.progress;
         if (asOp.progress >= 0.9f)
         {

@@ -201,6 +201,7 @@ public class MenuManager : MonoBehaviour {
             equipSkin1BT.image.sprite = hasEqiupSprite;
             DefaultSkinBT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = buyButNoteqiupSprite;
+            equipSkin3BT.image.sprite = buyButNoteqiupSprite;
         }
         if (PlayerPrefs.GetString("hasEquipSkin2") == "true")
         {
@@ -208,6 +209,7 @@ public class MenuManager : MonoBehaviour {
             equipSkin1BT.image.sprite = buyButNoteqiupSprite;
             DefaultSkinBT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = hasEqiupSprite;
+            equipSkin3BT.image.sprite = buyButNoteqiupSprite;
         }
         if (PlayerPrefs.GetString("hasEquipDefault") == "true")
         {
@@ -215,6 +217,15 @@ public class MenuManager : MonoBehaviour {
             DefaultSkinBT.image.sprite = hasEqiupSprite;
             equipSkin1BT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = buyButNoteqiupSprite;
+            equipSkin3BT.image.sprite = buyButNoteqiupSprite;
+        }
+        if (PlayerPrefs.GetString("hasEquipSkin3") == "true")
+        {
+
+            DefaultSkinBT.image.sprite = buyButNoteqiupSprite;
+            equipSkin1BT.image.sprite = buyButNoteqiupSprite;
+            equipSkin2BT.image.sprite = buyButNoteqiupSprite;
+            equipSkin3BT.image.sprite = hasEqiupSprite;
         }
         #endregion
     }

@@ -180,7 +180,10 @@ public class PlayerController : MonoBehaviour{
                 Player.transform.Rotate(Vector3.up * rotateRunSpeed);
 
             }
-            Player.transform.Rotate(Vector3.up * rotateWalkSpeed);
+            else
+            {
+                Player.transform.Rotate(Vector3.up * rotateWalkSpeed);
+            }
         }
         if (this.GetComponent<RectTransform>().anchoredPosition.x < -20f&&IsDrag)
         {
@@ -188,7 +191,10 @@ public class PlayerController : MonoBehaviour{
             {
                 Player.transform.Rotate(-Vector3.up * rotateRunSpeed);
             }
-            Player.transform.Rotate(-Vector3.up * rotateWalkSpeed);
+            else
+            {
+                Player.transform.Rotate(-Vector3.up * rotateWalkSpeed);
+            }
         }
 
         if (IsDrag)
