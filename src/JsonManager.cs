@@ -1,6 +1,6 @@
 using UnityEngine;
 [System.Serializable]
-public class PlayerDate
+public class PlayerData
 {
     //黄金的数量
     public int Gold;
@@ -17,11 +17,11 @@ public class JsonManager
     static string Origin = "{\"Gold\":\"300\"}";
     static string Test = "{\"Gold\":\"300\"}";
     //玩家数据
-    static PlayerDate playerDate;
+    static PlayerData playerData;
     //----------------------
     static JsonManager()
     {
-        if (playerDate == null)
+        if (playerData == null)
         {
             if (PlayerPrefs.HasKey(Key))
             {
@@ -29,7 +29,7 @@ public class JsonManager
             }
             else
             {
-                playerDate = JsonUtility.FromJson<PlayerDate>(Origin);
+                playerData = JsonUtility.FromJson<PlayerData>(Origin);
                 Save();
             }
         }
@@ -38,7 +38,7 @@ public class JsonManager
     //=========全局方法============
     public static void AddGoldWithCount(int Count)
     {
-        playerDate.Gold += Count;
+        playerData.Gold += Count;
         JsonManager.Save();
     }
     public static void AddGoldWithType(string type)
@@ -50,13 +50,13 @@ public class JsonManager
             case "0":
             case "1":
             case "2":
-                count = ItemDate.GoldType[int.Parse(type)];
+                count = ItemData.GoldType[int.Parse(type)];
                 break;
             case "90":
-                count = ItemDate.GoldType[3];
+                count = ItemData.GoldType[3];
                 break;
             case "99":
-                count = ItemDate.GoldType[4];
+                count = ItemData.GoldType[4];
                 break;
             default:
                 return;
@@ -68,9 +68,9 @@ public class JsonManager
     //支付
     public static bool PayGold(int Count)
     {
-        if (Count <= playerDate.Gold)
+        if (Count <= playerData.Gold)
         {
-            playerDate.Gold -= Count;
+            playerData.Gold -= Count;
             Save();
             return true;
         }
@@ -83,9 +83,9 @@ public class JsonManager
     //储存数据
     static void Save()
     {
-        Debug.Log(TAG + " ===Save=== " + playerDate);
+        Debug.Log(TAG + " ===Save=== " + playerData);
         //Json文本
-        string playerJsonText = JsonUtility.ToJson(playerDate);
+        string playerJsonText = JsonUtility.ToJson(playerData);
         PlayerPrefs.SetString(Key, playerJsonText);
     }
     //加载存档
@@ -93,14 +93,14 @@ public class JsonManager
     {
         string playerJsonText = PlayerPrefs.GetString(Key);
         Debug.Log(TAG + " ===Load=== " + playerJsonText);
-        playerDate = JsonUtility.FromJson<PlayerDate>(playerJsonText);
+        playerData = JsonUtility.FromJson<PlayerData>(playerJsonText);
     }
     //清理缓存
     public static void ClearData()
     {
 
         Debug.Log(TAG + " ===Clear=== ");
-        playerDate = JsonUtility.FromJson<PlayerDate>(Origin);
+        playerData = JsonUtility.FromJson<PlayerData>(Origin);
         Save();
     }
 }

@@ -23,7 +23,7 @@ public static class Scenes
         deer = Engine.Prefab(() => Animal("deer", "Deer", typeof(Deer), 1));
         sheep = Engine.Prefab(() => Animal("sheep", "Sheep", typeof(Sheep), 1));
         tiger = Engine.Prefab(() => Animal("tiger", "Tiger", typeof(Tiger), 1));
-        lackNotice = Engine.Prefab(() => UI("LackNotice", null, typeof(Image), typeof(DestryLack)));
+        lackNotice = Engine.Prefab(() => UI("LackNotice", null, typeof(Image), typeof(DestroyLack)));
         popPrefab = Engine.Prefab(() =>
         {
             var pop = UI("PopUI", null, typeof(Image), typeof(JALRITIA_PopUI));
@@ -176,7 +176,7 @@ public static class Scenes
         pc.hideRenwuSprite = new Sprite("hide tasks");
         Btn("shouqirenwubt", canvas, pc.TaskBgMove);
         var taskBg = Img("TaskBG", canvas, -300, 200);
-        taskBg.gameObject.AddComponent<TaskGnerator>().taskPos = UI("taskPos", taskBg.transform);
+        taskBg.gameObject.AddComponent<TaskGenerator>().taskPos = UI("taskPos", taskBg.transform);
         foreach (var name in new[] { "HpBar", "HugBar", "EnBar", "ThrBar", "ExpBar" }) Img(name, canvas);
         Txt("lvText", canvas);
         Img("eatProgress", Img("eatbg", canvas).transform);
@@ -197,7 +197,7 @@ public static class Scenes
         water.tag = "water";
         water.transform.position = new Vector3(30, 0, 30);
         water.GetComponent<Collider>().radius = 10;
-        var shore = Obj("WaterTrigger", water.transform, typeof(Collider), typeof(Detectwww)).GetComponent<Collider>();
+        var shore = Obj("WaterTrigger", water.transform, typeof(Collider), typeof(DetectWater)).GetComponent<Collider>();
         shore.isTrigger = true;
         shore.radius = 13;
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [System.Serializable]
-public class ItemDate
+public class ItemData
 {
     public static int[] GoldType = new int[] { 100, 200, 500, 700, 0 };
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DestryLack : MonoBehaviour {
+public class DestroyLack : MonoBehaviour {
 
 	void Start () {
         Destroy(gameObject, 1);

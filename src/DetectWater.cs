@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Detectwww : MonoBehaviour {
+public class DetectWater : MonoBehaviour {
     private Image drinimge;
 
 	// Use this for initialization

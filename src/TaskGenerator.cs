@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TaskGnerator : MonoBehaviour
+public class TaskGenerator : MonoBehaviour
 {
     public GameObject taskPos;
     GameObject taskRandom;
