@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class DetectWater : MonoBehaviour {
-    private Image drinimge;
+    private Image drinkImage;
 
 	// Use this for initialization
 	void Start () {
-        drinimge = GameObject.Find("drinkbg").GetComponent<Image>();
+        drinkImage = GameObject.Find("drinkbg").GetComponent<Image>();
 
 
     }
@@ -15,7 +15,7 @@ public class DetectWater : MonoBehaviour {
     {
         if(other.transform.tag == "Player")
         {
-            drinimge.transform.localScale = Vector3.one;
+            drinkImage.transform.localScale = Vector3.one;
         }
     }
 
@@ -23,7 +23,7 @@ public class DetectWater : MonoBehaviour {
     {
         if (other.transform.tag == "Player")
         {
-            drinimge.transform.localScale = Vector3.zero;
+            drinkImage.transform.localScale = Vector3.zero;
         }
     }
 }

@@ -25,7 +25,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
     public const string SignDataPrefs = "SignData";
     int signNum;
     DateTime today;
-    DateTime beforDay = new DateTime();
+    DateTime beforeDay = new DateTime();
 
     [Header("测试日期")]
     [Tooltip("格式：YYYY/MM/DD")]
@@ -96,15 +96,15 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         Debug.Log(TAG + " today is " + today.ToString());
         //读取玩家数据，上一次登录的次数和日期
         signNum = PlayerPrefs.GetInt(SignNumPrefs);
-        if (!DateTime.TryParse(PlayerPrefs.GetString(SignDataPrefs), out beforDay))
+        if (!DateTime.TryParse(PlayerPrefs.GetString(SignDataPrefs), out beforeDay))
         {
-            beforDay = new DateTime();
+            beforeDay = new DateTime();
         }
         //判断是否已经领取完了所有的礼物
         SignIsMax();
 
         //若日期相差一天，且已经签到满了7次
-        if (!IsOneDay(beforDay, today) && signNum == 7)
+        if (!IsOneDay(beforeDay, today) && signNum == 7)
         {
             //清空 key类似于数据的索引,索引是通过key来确定排序
             PlayerPrefs.DeleteKey(SignNumPrefs);
@@ -142,17 +142,17 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
          * 3.刷新UI
          * 4.签到成功
         */
-        if (!IsOneDay(beforDay, today))
+        if (!IsOneDay(beforeDay, today))
         {
             signNum += 1;
-            beforDay = today;
+            beforeDay = today;
             Debug.Log(TAG + " OnSignClick and SignDay " + signNum);
             PlayerPrefs.SetString(SignDataPrefs, today.ToString());
             PlayerPrefs.SetInt(SignNumPrefs, signNum);
             RefreshView();
 
             UserGift();
-            DesroySelf();
+            DestroySelf();
         }
     }
 
@@ -166,7 +166,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         {
             signIma[i].SetActive(true);
         }
-        if (IsOneDay(beforDay, today) && signNum > 0)
+        if (IsOneDay(beforeDay, today) && signNum > 0)
         {
             signBtn.enabled = false;
         }
@@ -200,7 +200,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
     bool NeedClean()
     {
         DateTime thisMonday = GetMonday(today);
-        DateTime BeforeMonday = GetMonday(beforDay);
+        DateTime BeforeMonday = GetMonday(beforeDay);
         return !IsOneDay(thisMonday, BeforeMonday);
     }
 
@@ -255,13 +255,13 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         gold = gold + var;
         PlayerPrefs.SetInt("Golds", gold);
     }
-    void DesroySelf()
+    void DestroySelf()
     {
         Destroy(gameObject, 1);
     }
     #endregion
     #region Lambda
-    void lc() { Close(); }
-    void ld() { OnSignClick(); }
+    void CloseLambda() { Close(); }
+    void SignLambda() { OnSignClick(); }
     #endregion
 }

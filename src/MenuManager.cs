@@ -158,7 +158,7 @@ public class MenuManager : MonoBehaviour {
 
         #region check have buySkin?
         BuyS3Check();
-        RefeshText();
+        RefreshText();
         #endregion
         #region   refreshGolds
         RefreshGolds(skinBgGold);
@@ -296,7 +296,7 @@ public class MenuManager : MonoBehaviour {
     public void SixYuanBT()
     {
 
-        BuylSound();
+        BuySound();
         LorbetraPay.PaySuccessCallback = SixPaySuccess;
         LorbetraPay.Instance.u3dToJava_msg(0 + "");
 
@@ -305,7 +305,7 @@ public class MenuManager : MonoBehaviour {
     public void TenYuanBT()
     {
 
-        BuylSound();
+        BuySound();
         LorbetraPay.PaySuccessCallback = TenPaySuccess;
         LorbetraPay.Instance.u3dToJava_msg(1 + "");
 
@@ -314,7 +314,7 @@ public class MenuManager : MonoBehaviour {
     public void TwentyYuanBT()
     {
 
-        BuylSound();
+        BuySound();
         LorbetraPay.PaySuccessCallback = TwentyPaySuccess;
         LorbetraPay.Instance.u3dToJava_msg(2 + "");
 
@@ -418,7 +418,7 @@ public class MenuManager : MonoBehaviour {
             hpPropertyLv++;
 
             PlayerPrefs.SetInt("PlayerHpLv", hpPropertyLv);
-            RefeshText();
+            RefreshText();
 
         }
         else
@@ -439,7 +439,7 @@ public class MenuManager : MonoBehaviour {
             thirstyPropertyLv++;
 
             PlayerPrefs.SetInt("PlayerThirstyLv", thirstyPropertyLv);
-            RefeshText();
+            RefreshText();
         }
         else
         {
@@ -459,7 +459,7 @@ public class MenuManager : MonoBehaviour {
             hugPropertyLv++;
 
             PlayerPrefs.SetInt("PlayerHugLv", hugPropertyLv);
-            RefeshText();
+            RefreshText();
         }
         else
         {
@@ -479,7 +479,7 @@ public class MenuManager : MonoBehaviour {
             epPropertyLv++;
 
             PlayerPrefs.SetInt("PlayerEpLv", epPropertyLv);
-            RefeshText();
+            RefreshText();
 
         }
         else
@@ -487,7 +487,7 @@ public class MenuManager : MonoBehaviour {
             ShowLackNotice();
         }
     }
-    public void RefeshText() {
+    public void RefreshText() {
         hpt.text = (10 + (hpPropertyLv * (5 + (hpPropertyLv / 3)))) + "";
         hpLvtext.text = "LV." + hpPropertyLv;
         tht.text = (10 + (thirstyPropertyLv * (5 + (thirstyPropertyLv / 3)))) + "";
@@ -502,10 +502,10 @@ public class MenuManager : MonoBehaviour {
     #region look ad
     public void ShowADInShop()
     {
-        ToTargetPositon(s1Ima,new Vector3(-547,91));
-        ToTargetPositon(s2Ima,new Vector3(-177,91));
-        ToTargetPositon(s3Ima,new Vector3(185,91));
-        ToTargetPositon(s4Ima,new Vector3(531,91));
+        ToTargetPosition(s1Ima,new Vector3(-547,91));
+        ToTargetPosition(s2Ima,new Vector3(-177,91));
+        ToTargetPosition(s3Ima,new Vector3(185,91));
+        ToTargetPosition(s4Ima,new Vector3(531,91));
         if (LorbetraPay.Instance.isShowAD != "0")
         {
             LorbetraPay.Instance.u3dToJava_msg("101");
@@ -514,13 +514,13 @@ public class MenuManager : MonoBehaviour {
     }
     public void BackToStartPos()
     {
-        ToTargetPositon(s1Ima, new Vector3(-1620, 91));
-        ToTargetPositon(s2Ima, new Vector3(-1296, 91));
-        ToTargetPositon(s3Ima, new Vector3(1331, 91));
-        ToTargetPositon(s4Ima, new Vector3(1654, 91));
+        ToTargetPosition(s1Ima, new Vector3(-1620, 91));
+        ToTargetPosition(s2Ima, new Vector3(-1296, 91));
+        ToTargetPosition(s3Ima, new Vector3(1331, 91));
+        ToTargetPosition(s4Ima, new Vector3(1654, 91));
 
     }
-    private void ToTargetPositon(Image i,Vector3 v)
+    private void ToTargetPosition(Image i,Vector3 v)
     {
         i.rectTransform.DOLocalMove(v, 0.8f);
     }
@@ -546,7 +546,7 @@ public class MenuManager : MonoBehaviour {
         if(!normal.isPlaying)
         normal.Play();
     }
-    public void BuylSound() {
+    public void BuySound() {
         if (!buy.isPlaying)
              buy.Play();
     }
@@ -554,15 +554,15 @@ public class MenuManager : MonoBehaviour {
     #endregion
 
     public void LvUpTween() {
-        ToTargetPositon(lvima1, new Vector3(-440, 164));
-        ToTargetPositon(lvima2, new Vector3(-140, 164));
-        ToTargetPositon(lvima3, new Vector3(172, 164));
-        ToTargetPositon(lvima4, new Vector3(435, 164));
+        ToTargetPosition(lvima1, new Vector3(-440, 164));
+        ToTargetPosition(lvima2, new Vector3(-140, 164));
+        ToTargetPosition(lvima3, new Vector3(172, 164));
+        ToTargetPosition(lvima4, new Vector3(435, 164));
     }
     public void LvUpBcakPos() {
-        ToTargetPositon(lvima1, new Vector3(-1473, 164));
-        ToTargetPositon(lvima2, new Vector3(-1238, 164));
-        ToTargetPositon(lvima3, new Vector3(1360, 164));
-        ToTargetPositon(lvima4, new Vector3(1508, 164));
+        ToTargetPosition(lvima1, new Vector3(-1473, 164));
+        ToTargetPosition(lvima2, new Vector3(-1238, 164));
+        ToTargetPosition(lvima3, new Vector3(1360, 164));
+        ToTargetPosition(lvima4, new Vector3(1508, 164));
     }
 }

@@ -98,7 +98,7 @@ public class PlayerController : MonoBehaviour{
             canControll = true;
         }
         if (canControll) {
-            PlayerAnimationControll();
+            PlayerAnimationControl();
         }
         if (myJoy.isPlayerDrag)
         {
@@ -140,7 +140,7 @@ public class PlayerController : MonoBehaviour{
         }
     }
     //动画
-    private void PlayerAnimationControll()
+    private void PlayerAnimationControl()
     {
         if (ETCInput.GetButton("runBT") || Input.GetKey(KeyCode.LeftShift))
         {

@@ -118,7 +118,7 @@ public class PlayerState : MonoBehaviour
         expBar.fillAmount = exp / (nextLevelExpNeed + 0.0001f);
         info = anm.GetCurrentAnimatorStateInfo(0);
         PlayerAction();//动作组件
-        DieCheak();
+        DieCheck();
         CureAction();
         StartCd();
         LockAction();
@@ -245,7 +245,7 @@ public class PlayerState : MonoBehaviour
             hpBar.fillAmount = minus;
         }
     }
-    public virtual void DieCheak()
+    public virtual void DieCheck()
     {
         if (curHp <= 0 | curHug <= 0 | curThp <= 0)
         {

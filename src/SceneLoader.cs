@@ -8,7 +8,7 @@ public class SceneLoader : MonoBehaviour
 {
 
     Image progressBar;  
-    Image ktxx;
+    Image splashImage;
     Text progressAmount;
     AsyncOperation asOp;//场景异步处理（不影响当前运行）
     float targetValue;//异步加载场景，场景资源加载进度。
@@ -17,7 +17,7 @@ public class SceneLoader : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        ktxx = GameObject.Find("ktxx").GetComponent<Image>();
+        splashImage = GameObject.Find("ktxx").GetComponent<Image>();
         progressBar = GetComponent<Image>();
         progressAmount = GetComponentInChildren<Text>();
         progressBar.fillAmount = 0;
@@ -67,7 +67,7 @@ public class SceneLoader : MonoBehaviour
     IEnumerator WaitSplash()
     {
         yield return new WaitForSeconds(2.5f);
-        ktxx.transform.localScale = Vector3.zero;
+        splashImage.transform.localScale = Vector3.zero;
         StartCoroutine( AsyncLoad());
     }
 }

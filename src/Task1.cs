@@ -12,7 +12,7 @@ public class Task1 : TaskBase
         startTime = 0;
         taskLimitedTime = 200;
         taskFinishAddExp = 50;
-        FindTaskComponet();
+        FindTaskComponent();
         taskFinishImage.transform.localScale = Vector3.zero;
     }
 
@@ -30,9 +30,9 @@ public class Task1 : TaskBase
     {
         base.KillTask();
     }
-    public override void FindTaskComponet()
+    public override void FindTaskComponent()
     {
-        base.FindTaskComponet();
+        base.FindTaskComponent();
     }
     public override void IsTimeOutAndDestroy()
     {

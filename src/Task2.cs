@@ -11,7 +11,7 @@ public class Task2 : TaskBase
         startTime = 0;
         taskLimitedTime = 240;
         taskFinishAddExp = 80;
-        FindTaskComponet();
+        FindTaskComponent();
         taskFinishImage.transform.localScale = Vector3.zero;
     }
 
@@ -29,9 +29,9 @@ public class Task2 : TaskBase
     {
         base.KillTask();
     }
-    public override void FindTaskComponet()
+    public override void FindTaskComponent()
     {
-        base.FindTaskComponet();
+        base.FindTaskComponent();
     }
     public override void IsTimeOutAndDestroy()
     {

@@ -11,7 +11,7 @@ public class Task3 : TaskBase
         startTime = 0;
         taskLimitedTime = 300;
         taskFinishAddExp = 100;
-        FindTaskComponet();
+        FindTaskComponent();
         taskFinishImage.transform.localScale = Vector3.zero;
     }
 
@@ -28,9 +28,9 @@ public class Task3 : TaskBase
     {
         base.KillTask();
     }
-    public override void FindTaskComponet()
+    public override void FindTaskComponent()
     {
-        base.FindTaskComponet();
+        base.FindTaskComponent();
     }
     public override void IsTimeOutAndDestroy()
     {

@@ -16,7 +16,7 @@ public class Task4 : TaskBase
         taskLimitedTime = 210;
         taskFinishAddExp = 30;
 
-        FindTaskComponet();
+        FindTaskComponent();
         taskFinishImage.transform.localScale = Vector3.zero;
     }
 
@@ -44,9 +44,9 @@ public class Task4 : TaskBase
             Destroy(this.gameObject, 2f);
         }
     }
-    public override void FindTaskComponet()
+    public override void FindTaskComponent()
     {
-        base.FindTaskComponet();
+        base.FindTaskComponent();
     }
     public override void IsTimeOutAndDestroy()
     {

@@ -16,7 +16,7 @@ public class Task5 : TaskBase
         taskLimitedTime = 180;
         taskFinishAddExp = 35;
 
-        FindTaskComponet();
+        FindTaskComponent();
         taskFinishImage.transform.localScale = Vector3.zero;
     }
 
@@ -43,9 +43,9 @@ public class Task5 : TaskBase
             Destroy(this.gameObject, 2f);
         }
     }
-    public override void FindTaskComponet()
+    public override void FindTaskComponent()
     {
-        base.FindTaskComponet();
+        base.FindTaskComponent();
     }
     public override void IsTimeOutAndDestroy()
     {

@@ -45,7 +45,7 @@ public class TaskBase : MonoBehaviour
         }
     }
 
-    public virtual void FindTaskComponet()
+    public virtual void FindTaskComponent()
     {
         Transform[] children = GetComponentsInChildren<Transform>();
         foreach (Transform child in children)

@@ -17,14 +17,14 @@ public class TriDinosaur : PlayerState
     {
         info = anm.GetCurrentAnimatorStateInfo(0);
         PlayerAction();
-        DieCheak();
+        DieCheck();
     }
     public override void PlayerAction()
     {
         base.PlayerAction();
     }
-    public override void DieCheak()
+    public override void DieCheck()
     {
-        base.DieCheak();
+        base.DieCheck();
     }
 }
