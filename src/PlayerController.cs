@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Vector2 = UnityEngine.Vector2;
-using Vector3 = UnityEngine.Vector3;
-using Quaternion = UnityEngine.Quaternion;
 public class PlayerController : MonoBehaviour{
     public delegate void PlayerMoveDel(Vector3 Dir);
     private ETCJoystick myJoy;
@@ -12,7 +9,6 @@ public class PlayerController : MonoBehaviour{
     private Vector3 dir;
     private GameObject Player;
     private PlayerState ps;
-    private PlayerMoveDel tp;
     private CameraFollow camFollow;
     private Button shouqirenwu;
     public Sprite showRenwuSprite;
@@ -38,33 +34,7 @@ public class PlayerController : MonoBehaviour{
     public float rotateRunSpeed = 0.5f;
 
 
-    public event PlayerMoveDel _playerEvet
-    {
-        add
-        {
-            PlayerMoveDel tmp = tp;
-            PlayerMoveDel newEvent;
-            do
-            {
-                newEvent = tmp;
-                tmp = System.Threading.Interlocked.CompareExchange(ref tp, (PlayerMoveDel)System.Delegate.Combine(newEvent, value), tmp);
-            }
-            //Do until eventDelegate and tmp are same.
-            while (tmp != newEvent);
-        }
-        remove
-        {
-            PlayerMoveDel tmp = tp;
-            PlayerMoveDel newEvent;
-            do
-            {
-                newEvent = tmp;
-                tmp = System.Threading.Interlocked.CompareExchange(ref tp, (PlayerMoveDel)System.Delegate.Remove(newEvent, value), tmp);
-            }
-            //Do until eventDelegate and tmp are same.
-            while (tmp != newEvent);
-        }
-    }
+    public event PlayerMoveDel playerMoveEvent;
 
     void Awake()
     {
@@ -73,7 +43,7 @@ public class PlayerController : MonoBehaviour{
         myJoy = GameObject.Find("StickBG").GetComponent<ETCJoystick>();
         Player = GameObject.FindGameObjectWithTag("Player");
         ps = Player.GetComponent<PlayerState>();
-        _playerEvet += PlayerMove;
+        playerMoveEvent += PlayerMove;
     }
     // Use this for initialization
     void Start()
@@ -127,7 +97,7 @@ public class PlayerController : MonoBehaviour{
         }
     }
 
-    public void PlayerMove(UnityEngine.Vector3 Dir)
+    public void PlayerMove(Vector3 Dir)
     {
         if (isWalk && !isrun)
         {
@@ -199,7 +169,7 @@ public class PlayerController : MonoBehaviour{
 
         if (IsDrag)
         {
-            tp(dir);
+            playerMoveEvent(dir);
         }
         if (camFollow.isSwipeRight || camFollow.isSwipeLeft)
         {

@@ -241,8 +241,7 @@ public class PlayerState : MonoBehaviour
         if (curHp > 0)
         {
             curHp -= EnemyDamage;
-            float minus = curHp / maxHp;
-            hpBar.fillAmount = minus;
+            hpBar.fillAmount = curHp / maxHp;
         }
     }
     public virtual void DieCheck()
@@ -348,7 +347,7 @@ public class PlayerState : MonoBehaviour
         while (exp >= nextLevelExpNeed)
         {
             playerLv++;
-            lvText.text = "LV." + playerLv.ToString(); ;
+            lvText.text = "LV." + playerLv.ToString();
             exp -= nextLevelExpNeed;
             nextLevelExpNeed = 20 + playerLv * 5;
         }

@@ -5,10 +5,6 @@ using UnityEngine;
 
 public class Sheep : Enemy_Base
 {
-    public Sheep()
-    {
-    }
-
     void Start()
     {
 		ad= GameObject.Find("sheepAtk").GetComponent<AudioSource>();
