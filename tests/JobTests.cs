@@ -8,7 +8,7 @@ using static Game;
 public class JobTests
 {
     [Fact]
-    public void Job01_SplashAndFirstLoad()
+    public void SplashAndFirstLoad()
     {
         Start();
         Do("wait 2.4");
@@ -23,7 +23,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_StartAGame()
+    public void StartAGame()
     {
         Menu();
         Do("click StartButton", "wait 2");
@@ -34,7 +34,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_Leave()
+    public void Leave()
     {
         Play();
         Player.curHug = 0;
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_GoldAndPanels()
+    public void GoldAndPanels()
     {
         Menu("{\"Golds\":250}", "SHOW_SHOP=1");
         Assert.All(new[] { "glodValueText", "glodValueTextShop", "lvupgold" }, t => Assert.Equal("250", Text(t)));
@@ -70,7 +70,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_Upgrades()
+    public void Upgrades()
     {
         Menu("{\"Golds\":100}");
         Do("click LevelUpButton", "click UpHpButton", "wait 0.1");
@@ -83,7 +83,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_BuySkins()
+    public void BuySkins()
     {
         Menu("{\"Golds\":2500}");
         Do("click buySkin1BT", "wait 0.1");
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_EquipSkin()
+    public void EquipSkin()
     {
         Menu("{\"hasBuySkin2\":\"true\"}");
         Do("click equipSkin2BT", "wait 0.1");
@@ -111,7 +111,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_BuyGoldWithMoney()
+    public void BuyGoldWithMoney()
     {
         Menu();
         Do("click GoldShopButton", "click SixYuanButton", "wait 0.1");
@@ -127,7 +127,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_AdsAndSlides()
+    public void AdsAndSlides()
     {
         Menu(flags: "SHOW_AD=1");
         Do("click ShopButton", "click ShopAdButton", "wait 0.4");
@@ -144,7 +144,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_Reset()
+    public void Reset()
     {
         Menu("{\"Golds\":50,\"hasBuySkin1\":\"true\",\"hasEquipSkin1\":\"true\",\"hasEquipDefault\":\"false\"}");
         Do("key L");
@@ -154,7 +154,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_Parallax()
+    public void Parallax()
     {
         Menu();
         Do("tilt 0 1 0", "wait 3");
@@ -166,7 +166,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_DailySignIn()
+    public void DailySignIn()
     {
         Menu("{\"Golds\":5}");
         Do("click SignButton");
@@ -179,7 +179,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_LimitedTimeGift()
+    public void LimitedTimeGift()
     {
         Menu();
         Assert.Equal("00:29:59", Text("ClockText"));
@@ -197,7 +197,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_GiftOffers()
+    public void GiftOffers()
     {
         Play("{\"Golds\":0}", "SHOW_NOTICE=2");
         Assert.True(Shown("GiftBGGame"));
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_PaySdkBridge()
+    public void PaySdkBridge()
     {
         Start(flags: "SHOW_NOTICE=1 SHOW_SHOP=1 SHOW_AD=1");
         var pay = LorbetraPay.Instance;
@@ -239,7 +239,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_PopUpAndNotice()
+    public void PopUpAndNotice()
     {
         Menu();
         JALRITIA_Manager.Instance.ShowPop("hello");
@@ -256,7 +256,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_ShowAndHideUI()
+    public void ShowAndHideUI()
     {
         Menu(flags: "SHOW_NOTICE=1");
         var manager = JALRITIA_GameManager.Instance;
@@ -273,7 +273,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_GoldStoreCalls()
+    public void GoldStoreCalls()
     {
         Start();
         Assert.Equal(0, JALRITIA_DataSave.GetGold());
@@ -284,7 +284,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_JsonPlayerData()
+    public void JsonPlayerData()
     {
         Start();
         JsonManager.ClearData();
@@ -296,7 +296,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_Move()
+    public void Move()
     {
         Play();
         var player = Player.transform;
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_Survive()
+    public void Survive()
     {
         Play("{\"Golds\":10,\"PlayerLevel\":4}", "SHOW_AD=1");
         Do("wait 68");
@@ -333,7 +333,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_AttackAndLevelUp()
+    public void AttackAndLevelUp()
     {
         Play();
         var sheep = Beside<Sheep>("Sheep");
@@ -351,7 +351,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_EatAndDrink()
+    public void EatAndDrink()
     {
         Play();
         var sheep = Beside<Sheep>("Sheep");
@@ -376,7 +376,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job24_SkillsByLevel()
+    public void SkillsByLevel()
     {
         Play("{\"PlayerLevel\":20}");
         Assert.All(new[] { "runLock", "hawlLock", "sleepLock", "cureLock" }, l => Assert.False(Shown(l)));
@@ -399,7 +399,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job25_AnimalsAndDinosaurs()
+    public void AnimalsAndDinosaurs()
     {
         Play();
         var longneck = GameObject.Find("Longneck").GetComponent<Enemy_Base>();
@@ -417,7 +417,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job26_Spawning()
+    public void Spawning()
     {
         Play();
         Vector3 player = Player.transform.position;
@@ -435,7 +435,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job27_Tasks()
+    public void Tasks()
     {
         Play();
         while (!(Task is Task1))
@@ -460,7 +460,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job28_TriDinosaur()
+    public void PlayAsTriDinosaur()
     {
         Play("{\"hasEquipDefault\":\"false\",\"hasEquipSkin1\":\"true\"}");
         var tric = GameObject.Find("tric(Clone)").GetComponent<TriDinosaur>();
@@ -474,7 +474,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job29_WsAD()
+    public void MoveWithWsADKeys()
     {
         Start();
         var box = new GameObject("box").AddComponent<WsAD>().transform;
