@@ -51,7 +51,6 @@ public class MenuManager : MonoBehaviour {
     public Sprite hasEqiupSprite;
     public Sprite buyButNoteqiupSprite;
     public Sprite unBuySprite;
-    private Button DefaultSkinBT;
     private Button buySkin1BT;
     private Button buySkin2BT;
     private Button buySkin3BT;
@@ -109,7 +108,6 @@ public class MenuManager : MonoBehaviour {
         shopBgGold = MyFinder<Text>("glodValueTextShop");
         lvupBgGold = MyFinder<Text>("lvupgold");
 
-        DefaultSkinBT = MyFinder<Button>("defaultSkinBT");
         buySkin1BT = MyFinder<Button>("buySkin1BT");
         buySkin3BT = MyFinder<Button>("buySkin3BT");
         equipSkin1BT = MyFinder<Button>("equipSkin1BT");
@@ -199,7 +197,7 @@ public class MenuManager : MonoBehaviour {
         {
 
             equipSkin1BT.image.sprite = hasEqiupSprite;
-            DefaultSkinBT.image.sprite = buyButNoteqiupSprite;
+            equipDefaultBT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = buyButNoteqiupSprite;
             equipSkin3BT.image.sprite = buyButNoteqiupSprite;
         }
@@ -207,14 +205,14 @@ public class MenuManager : MonoBehaviour {
         {
 
             equipSkin1BT.image.sprite = buyButNoteqiupSprite;
-            DefaultSkinBT.image.sprite = buyButNoteqiupSprite;
+            equipDefaultBT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = hasEqiupSprite;
             equipSkin3BT.image.sprite = buyButNoteqiupSprite;
         }
         if (PlayerPrefs.GetString("hasEquipDefault") == "true")
         {
 
-            DefaultSkinBT.image.sprite = hasEqiupSprite;
+            equipDefaultBT.image.sprite = hasEqiupSprite;
             equipSkin1BT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = buyButNoteqiupSprite;
             equipSkin3BT.image.sprite = buyButNoteqiupSprite;
@@ -222,7 +220,7 @@ public class MenuManager : MonoBehaviour {
         if (PlayerPrefs.GetString("hasEquipSkin3") == "true")
         {
 
-            DefaultSkinBT.image.sprite = buyButNoteqiupSprite;
+            equipDefaultBT.image.sprite = buyButNoteqiupSprite;
             equipSkin1BT.image.sprite = buyButNoteqiupSprite;
             equipSkin2BT.image.sprite = buyButNoteqiupSprite;
             equipSkin3BT.image.sprite = hasEqiupSprite;
